@@ -33,7 +33,7 @@ public class EndController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Touching the end sends the player and camera back to the starting camera x, keeping their y
+	/// Touching the end sends the player and camera back to their own starting x, keeping their y
 	/// and z, which makes the level loop.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other) {
@@ -43,7 +43,7 @@ public class EndController : MonoBehaviour {
 		// after the loop.
 		spawnController.playerPosition = gameController.startPlayerPosition;
 
-		player.transform.position = new Vector3 (cameraPosition.x, player.transform.position.y, player.transform.position.z);
+		player.transform.position = new Vector3 (playerPosition.x, player.transform.position.y, player.transform.position.z);
 		camera.transform.position = new Vector3 (cameraPosition.x, camera.transform.position.y, camera.transform.position.z);
 		
 		Destroy (end);

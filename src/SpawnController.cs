@@ -58,6 +58,7 @@ public class SpawnController : MonoBehaviour {
 			if(canShow && contBoss > 15) {
 				
 				contBoss = 0;
+				canShow = false;
 				rand = Random.Range(0, 10);
 
 				Instantiate(	end, new Vector3(player.transform.position.x + 10, transform.position.y, transform.position.z), transform.rotation);
