@@ -8,18 +8,19 @@ using UnityEngine;
 public static class Example {
 
 	public static void Main () {
-		Begin ();
-		System.Console.WriteLine (Status ());
+		System.Console.WriteLine (Begin ());
 		string line;
 		while ((line = System.Console.ReadLine ()) != null) {
 			System.Console.WriteLine (Press (line.Trim ()));
 		}
 	}
 
-	public static void Begin () {
+	// Builds the scene and runs its first frame.
+	public static string Begin () {
 		Engine.Reset ();
 		Engine.Register (0, Build);
 		Engine.Load (0);
+		return Press ("1");
 	}
 
 	public static string Press (string word) {
@@ -50,10 +51,13 @@ public static class Example {
 		GameController game = Find<GameController> ();
 		PlayerBehaviour player = Find<PlayerBehaviour> ();
 		Vector3 position = player.transform.position;
+		GameObject panel = game.gameover.activeSelf ? game.gameover : game.ingame;
 		int hits = (player.heart1.activeSelf ? 0 : 1) + (player.heart2.activeSelf ? 0 : 1) + (player.heart3.activeSelf ? 0 : 1);
 		return game.currentState + " score " + game.scoreMesh.text + " best " + PlayerPrefs.GetInt ("Score")
 			+ " player " + position.x.ToString ("0.00") + " " + position.y.ToString ("0.00") + " hits " + hits
-			+ " camera " + game.camera.transform.position.x.ToString ("0.00")
+			+ " camera " + game.camera.transform.position.x.ToString ("0.00") + " panel " + panel.transform.position.x.ToString ("0.00")
+			+ " sound " + (game.soundController.activeSelf ? "on" : "off")
+			+ " offset " + Find<MoveOffset> ().renderer.material.GetTextureOffset ("_MainTex").x.ToString ("0.00")
 			+ " | blocks" + Xs<BlockBehaviour> () + " | enemies" + Xs<EnemyBehaviour> () + " | boss" + Xs<BossBehaviour> ()
 			+ " | end" + Xs<EndController> () + " | kunai" + Xs<Weapons> () + " | enemy kunai" + Xs<WeaponsEnemy> ();
 	}

@@ -17,7 +17,7 @@ public class JobTests {
 
 	public JobTests () {
 		Example.Begin ();
-		Press ("1");
+		Press ();
 	}
 
 	void Press (params string[] words) {
