@@ -15,8 +15,8 @@ public class BossBehaviour : MonoBehaviour {
 
 	public bool isOnGround;
 
-	private Vector3 positionRight;
-	private Vector3 positionLeft;
+	private Vector3 scaleRight;
+	private Vector3 scaleLeft;
 	public bool lookToRight = false;
 	
 
@@ -39,11 +39,11 @@ public class BossBehaviour : MonoBehaviour {
 
 		timeToTrow = 1f;
 
-		positionRight = enemyAnimator.transform.localScale;
+		scaleRight = enemyAnimator.transform.localScale;
 		
-		positionLeft = positionRight;
+		scaleLeft = scaleRight;
 		
-		positionLeft.x *= -1;
+		scaleLeft.x *= -1;
 		
 		enemy = GameObject.FindWithTag("Naruto");	
 		gameController = FindObjectOfType(typeof(GameController)) as GameController;
@@ -68,12 +68,12 @@ public class BossBehaviour : MonoBehaviour {
 		}
 		if(lookToRight){
 			
-			transform.localScale = positionRight;
+			transform.localScale = scaleRight;
 			
 		}
 		else{
 			
-			transform.localScale = positionLeft;
+			transform.localScale = scaleLeft;
 			
 		}
 		if(colidiu) {

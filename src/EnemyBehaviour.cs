@@ -15,8 +15,8 @@ public class EnemyBehaviour : MonoBehaviour {
 	private float timeToDestroy = 0;
 	private float timeToTrow = 0;
 	
-	private Vector3 positionRight;
-	private Vector3 positionLeft;
+	private Vector3 scaleRight;
+	private Vector3 scaleLeft;
 	private bool lookToRight = false;
 	private GameController gameController;
 
@@ -28,11 +28,11 @@ public class EnemyBehaviour : MonoBehaviour {
 		timeToTrow = 1;
 
 
-		positionRight = enemyAnimator.transform.localScale;
+		scaleRight = enemyAnimator.transform.localScale;
 		
-		positionLeft = positionRight;
+		scaleLeft = scaleRight;
 		
-		positionLeft.x *= -1;
+		scaleLeft.x *= -1;
 		
 		gameController = FindObjectOfType (typeof(GameController)) as GameController;
 		player = GameObject.FindWithTag("Naruto");	
@@ -68,12 +68,12 @@ public class EnemyBehaviour : MonoBehaviour {
 		// default scale.
 		if(lookToRight == false){
 			
-			transform.localScale = positionRight;
+			transform.localScale = scaleRight;
 			
 		}
 		else{
 			
-			transform.localScale = positionLeft;
+			transform.localScale = scaleLeft;
 			
 		}
 		if(colidiu) {

@@ -34,8 +34,8 @@ public class PlayerBehaviour : MonoBehaviour {
 	public int score;
 	
 	public AudioClip jumpSound;
-	private Vector3 positionRight;
-	private Vector3 positionLeft;
+	private Vector3 scaleRight;
+	private Vector3 scaleLeft;
 	private bool lookToRight = true;
 	
 	private Rigidbody2D playerRigidBody;
@@ -50,11 +50,11 @@ public class PlayerBehaviour : MonoBehaviour {
 		
 		playerRigidBody = GetComponent<Rigidbody2D>();
 				
-				positionRight = playerAnimator.transform.localScale;
+				scaleRight = playerAnimator.transform.localScale;
 				
-				positionLeft = positionRight;
+				scaleLeft = scaleRight;
 				
-				positionLeft.x *= -1;
+				scaleLeft.x *= -1;
 
 		gameController = FindObjectOfType (typeof(GameController)) as GameController;
 	
@@ -108,12 +108,12 @@ public class PlayerBehaviour : MonoBehaviour {
 		
 		if(lookToRight){
 			
-			transform.localScale = positionRight;
+			transform.localScale = scaleRight;
 			
 		}
 		else{
 			
-			transform.localScale = positionLeft;
+			transform.localScale = scaleLeft;
 			
 		}
 
