@@ -30,12 +30,12 @@ public class BossBehaviour : MonoBehaviour {
 	private GameController gameController;
 	public SpawnController spawnController;
 
-	private Rigidbody2D playerRigidBody;
+	private Rigidbody2D bossRigidBody;
 	
 	// Use this for initialization
 	void Start() {
 
-		playerRigidBody = GetComponent<Rigidbody2D>();
+		bossRigidBody = GetComponent<Rigidbody2D>();
 
 		timeToTrow = 1f;
 
@@ -175,7 +175,7 @@ public class BossBehaviour : MonoBehaviour {
 		randHeight = Random.Range(-100f, 100f);
 		
 		if(isOnGround){
-			playerRigidBody.AddForce(new Vector2(randHeight, forceJump));
+			bossRigidBody.AddForce(new Vector2(randHeight, forceJump));
 		}
 	}
 
