@@ -123,7 +123,7 @@ public class BossBehaviour : MonoBehaviour {
 										}
 										else{
 											
-											GameObject newWeapon = Instantiate(weapons[currentWeapon].gameObject, new Vector3(transform.position.x - 0.7f, transform.position.y), transform.rotation) as GameObject;
+											Instantiate(weapons[currentWeapon].gameObject, new Vector3(transform.position.x - 0.7f, transform.position.y), transform.rotation);
 											
 										}
 

@@ -112,7 +112,7 @@ public class EnemyBehaviour : MonoBehaviour {
 										}
 										else{
 											
-											GameObject newWeapon = Instantiate(weapons[currentWeapon].gameObject, new Vector3(transform.position.x - 0.5f, transform.position.y), transform.rotation) as GameObject;
+											Instantiate(weapons[currentWeapon].gameObject, new Vector3(transform.position.x - 0.5f, transform.position.y), transform.rotation);
 											
 										}
 									
